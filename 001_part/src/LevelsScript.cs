@@ -14,11 +14,11 @@ public class LevelsScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-        // Matches saved names "Level_1" to "Level_10" against array index i-1, so each array needs
-        // at least as many entries as the highest level used.
+        // Matches the saved LoadedLevel 1 to 10 against array index i-1, so each array needs at
+        // least as many entries as the highest level used.
         for (int i = 1; i <= 10; i++)
         {
-            if (PlayerPrefs.GetString("CurrentLevel") == "Level_" + i)
+            if (PlayerPrefs.GetInt("LoadedLevel") == i)
             {
                 fire.position = fireTransforms[i-1].position;
                 fire.rotation = fireTransforms[i-1].rotation;
@@ -34,7 +34,7 @@ public class LevelsScript : MonoBehaviour {
 
         // With no saved level the fire and landing point go to the first entries; the timer is
         // already handled above.
-        if (PlayerPrefs.GetString("CurrentLevel") == string.Empty)
+        if (PlayerPrefs.GetInt("LoadedLevel") == 0)
         {
             fire.position = fireTransforms[0].position;
             fire.rotation = fireTransforms[0].rotation;

@@ -70,8 +70,8 @@ public class MainMenuScript1 : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Flips sound and persists the choice. The string value is what Start reads back. "Sound" is
-	/// also written as an int under the same key name.
+	/// Flips sound and persists the choice. The string "Sound" is what Start and the other scripts
+	/// read back; the int "sound" is what soundController reads.
 	/// </summary>
 	void SwitchSound()
 	{
@@ -80,14 +80,14 @@ public class MainMenuScript1 : MonoBehaviour {
 			currentSoundStatus = 4;
 			AudioListener.volume = 1;
 			PlayerPrefs.SetString("Sound", "TRUE");
-			PlayerPrefs.SetInt("Sound", 1);
+			PlayerPrefs.SetInt("sound", 1);
 			Debug.Log("Sound ON");
 		}
 		else				
 		{
 			PlayerPrefs.SetString("Sound", "FALSE");
 			AudioListener.volume = 0;
-			PlayerPrefs.SetInt("Sound", 0);
+			PlayerPrefs.SetInt("sound", 0);
 			currentSoundStatus = 5;
 			Debug.Log("Sound Off");
 		}
@@ -166,12 +166,12 @@ public class MainMenuScript1 : MonoBehaviour {
 		 		{
 				
 			}
-        // The first slot is always open. Each slot stores CurrentLevel (slot 1 stores 2, slot 2
+        // The first slot is always open. Each slot stores LoadedLevel (slot 1 stores 2, slot 2
         // stores 3, and so on) before loading scene 3, which reads it.
         if(GUI.Button(new Rect(Screen.width * 0.2f, Screen.height * 0.28f , Screen.width * 0.2f, Screen.height * 0.1f), string.Empty, skin.customStyles[7]))
 		 	{
                 audio.PlayOneShot(clickFX);
-				 PlayerPrefs.SetInt("CurrentLevel", 2);
+				 PlayerPrefs.SetInt("LoadedLevel", 2);
 					  Application.LoadLevel(3);
 					// Setting isLoading and clearing isLevelSel makes the following OnGUI passes
 					// draw the loading screen while the scene loads.
@@ -183,7 +183,7 @@ public class MainMenuScript1 : MonoBehaviour {
 				if(GUI.Button(new Rect(Screen.width * 0.45f, Screen.height * 0.28f , Screen.width * 0.2f, Screen.height * 0.1f), string.Empty, skin.customStyles[8]))
 			 	{
 					audio.PlayOneShot(clickFX);
-					PlayerPrefs.SetInt("CurrentLevel", 3);
+					PlayerPrefs.SetInt("LoadedLevel", 3);
 					Application.LoadLevel(3);
 					isLoading = true;
 					isLevelSel = false;
@@ -204,7 +204,7 @@ public class MainMenuScript1 : MonoBehaviour {
 				if(GUI.Button(new Rect(Screen.width * 0.7f, Screen.height * 0.28f , Screen.width * 0.2f, Screen.height * 0.1f), string.Empty, skin.customStyles[9]))
 			 	{
 				     audio.PlayOneShot(clickFX);
-					PlayerPrefs.SetInt("CurrentLevel", 4);
+					PlayerPrefs.SetInt("LoadedLevel", 4);
 					Application.LoadLevel(3);
 					isLoading = true;
 					isLevelSel = false;
@@ -223,7 +223,7 @@ public class MainMenuScript1 : MonoBehaviour {
 				if(GUI.Button(new Rect(Screen.width * 0.2f, Screen.height * 0.41f , Screen.width * 0.2f, Screen.height * 0.1f), string.Empty, skin.customStyles[10]))
 			 	{
 				  audio.PlayOneShot(clickFX);
-				   PlayerPrefs.SetInt("CurrentLevel", 5);
+				   PlayerPrefs.SetInt("LoadedLevel", 5);
 				   Application.LoadLevel(3);
 					isLoading = true;
 					isLevelSel = false;
@@ -243,7 +243,7 @@ public class MainMenuScript1 : MonoBehaviour {
 				if(GUI.Button(new Rect(Screen.width * 0.45f, Screen.height * 0.41f , Screen.width * 0.2f, Screen.height * 0.1f), string.Empty, skin.customStyles[11]))
 			 	{
 				   audio.PlayOneShot(clickFX);
-				   // This slot loads scene 2 and stores no CurrentLevel, unlike the other slots.
+				   // This slot loads scene 2 and stores no LoadedLevel, unlike the other slots.
 				   Application.LoadLevel(2);
 					isLoading = true;
 					isLevelSel = false;
@@ -263,7 +263,7 @@ public class MainMenuScript1 : MonoBehaviour {
 				if(GUI.Button(new Rect(Screen.width * 0.7f, Screen.height * 0.41f , Screen.width * 0.2f, Screen.height * 0.1f), string.Empty, skin.customStyles[12]))
 			 	{
 				   audio.PlayOneShot(clickFX);
-				   PlayerPrefs.SetInt("CurrentLevel", 6);
+				   PlayerPrefs.SetInt("LoadedLevel", 6);
 				   Application.LoadLevel(3);
 					isLoading = true;
 					isLevelSel = false;
@@ -283,7 +283,7 @@ public class MainMenuScript1 : MonoBehaviour {
 				if(GUI.Button(new Rect(Screen.width * 0.2f, Screen.height * 0.54f , Screen.width * 0.2f, Screen.height * 0.1f), string.Empty, skin.customStyles[13]))
 			 	{
 				 audio.PlayOneShot(clickFX);
-				 PlayerPrefs.SetInt("CurrentLevel", 7);
+				 PlayerPrefs.SetInt("LoadedLevel", 7);
 				 Application.LoadLevel(3);
 					isLoading = true;
 					isLevelSel = false;
@@ -304,7 +304,7 @@ public class MainMenuScript1 : MonoBehaviour {
 		 		if(GUI.Button(new Rect(Screen.width * 0.45f, Screen.height * 0.54f , Screen.width * 0.2f, Screen.height * 0.1f), string.Empty, skin.customStyles[26]))
 			 	{
 				  audio.PlayOneShot(clickFX);
-				  PlayerPrefs.SetInt("CurrentLevel", 8);
+				  PlayerPrefs.SetInt("LoadedLevel", 8);
 				  Application.LoadLevel(3);
 					isLoading = true;
 					isLevelSel = false;
@@ -324,7 +324,7 @@ public class MainMenuScript1 : MonoBehaviour {
 				if(GUI.Button(new Rect(Screen.width * 0.7f, Screen.height * 0.54f , Screen.width * 0.2f, Screen.height * 0.1f), string.Empty, skin.customStyles[27]))
 			 	{
 				 audio.PlayOneShot(clickFX);
-				 PlayerPrefs.SetInt("CurrentLevel", 9);
+				 PlayerPrefs.SetInt("LoadedLevel", 9);
 				 Application.LoadLevel(3);
 					isLoading = true;
 					isLevelSel = false;
@@ -344,7 +344,7 @@ public class MainMenuScript1 : MonoBehaviour {
 				if(GUI.Button(new Rect(Screen.width * 0.45f, Screen.height * 0.67f , Screen.width * 0.2f, Screen.height * 0.1f), string.Empty, skin.customStyles[28]))
 			 	{
 				audio.PlayOneShot(clickFX);
-				PlayerPrefs.SetInt("CurrentLevel", 10);
+				PlayerPrefs.SetInt("LoadedLevel", 10);
 				Application.LoadLevel(3);
 					isLoading = true;
 					isLevelSel = false;

@@ -597,6 +597,7 @@ public class bachate : MonoBehaviour
 		// The engine loop starts 1 second before the start-up clip ends, so the two overlap.
 		if(Input.GetMouseButtonUp(0) && (carON_T.HitTest(Input.mousePosition) || carOFF_T.HitTest(Input.mousePosition))||Input.GetKeyDown(KeyCode.Return)){
 			if(!carON){
+				started=true;
 				PlaySound(startUpFX);
 				Invoke("PlayMyAudio",startUpFX.length-1.0f);
 			}

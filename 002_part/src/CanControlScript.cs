@@ -256,8 +256,8 @@ public class CanControlScript : MonoBehaviour {
 		// rotating wheel model
 		FR_Transform.Rotate(0,0,-FR.rpm / 60 * 360 * Time.deltaTime); 
 		FL_Transform.Rotate(0,0,FL.rpm / 60 * 360 * Time.deltaTime);
-		RL_Transform.Rotate(RR.rpm / 60 * 360 * Time.deltaTime,0,0);
-		RR_Transform.Rotate(-RL.rpm / 60 * 360 * Time.deltaTime,0,0);
+		RL_Transform.Rotate(RL.rpm / 60 * 360 * Time.deltaTime,0,0);
+		RR_Transform.Rotate(-RR.rpm / 60 * 360 * Time.deltaTime,0,0);
 
 		// The wheel models yaw 1.75 times the collider angle on top of the yaw saved in Start. At
 		// 25 degrees steering that adds 43.75 degrees, and the Z spin from above is kept.

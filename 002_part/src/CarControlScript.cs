@@ -580,6 +580,7 @@ public class CarControlScript : MonoBehaviour
                 if(carON == false)
                 {
                     started = true;
+                    EngineStartSound();
                 }
                 carON = true;
                 carON_T.gameObject.SetActive(false);

@@ -60,6 +60,7 @@ public class DipperTruckSnowCatch : MonoBehaviour {
     }
 	
 	void NextObjective(){
+		LevelScript.reached = true;
 	}
 	
 	void truckSnowActive(){

@@ -147,6 +147,7 @@ namespace UnityEngine {
 		public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
 		public static void DeleteAll() { values.Clear(); }
+		internal static Dictionary<string, object> All() { return new Dictionary<string, object>(values); }
 		/// <summary>The values are kept in memory for as long as the process runs.</summary>
 		public static void Save() { }
 	}

@@ -43,7 +43,6 @@ namespace UnityEngine {
 		Escape,
 		Space,
 		UpArrow,
-		DownArrow,
 		RightArrow,
 		LeftArrow,
 		A,
@@ -74,14 +73,12 @@ namespace UnityEngine {
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
 		public static bool GetKeyDown(string name) { return down.Contains(Key(name)); }
 
-		/// <summary>Key names as the engine spells them: "a" to "z", "left", "right", "up", "down",
-		/// "space", "return", "escape".</summary>
+		/// <summary>Key names as the engine spells them: letters, "left", "right", "space",
+		/// "return", "escape".</summary>
 		internal static KeyCode Key(string name) {
 			switch (name) {
 			case "left": return KeyCode.LeftArrow;
 			case "right": return KeyCode.RightArrow;
-			case "up": return KeyCode.UpArrow;
-			case "down": return KeyCode.DownArrow;
 			}
 			KeyCode key;
 			if (Enum.TryParse(name, true, out key)) {

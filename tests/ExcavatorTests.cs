@@ -31,16 +31,16 @@ public class ExcavatorTests {
 		Assert.True(body.rotation == Quaternion.identity && arm.rotation == Quaternion.identity && bucket.rotation == Quaternion.identity);
 		Host.Touches(Play.Finger(332.8f, 166f, TouchPhase.Moved, 0), Play.Finger(230.4f, 260f, TouchPhase.Moved, 1), Play.Finger(1120f, 80f, TouchPhase.Moved, 2));
 		Play.Frames(60, 0.1f);
-		Assert.Equal(90f, body.eulerAngles.y, 1);
+		Assert.Equal(90f, body.rotation.eulerAngles.y, 1);
 		Assert.Equal(new Vector3(1f, 0f, 1f), body.position);
-		Assert.InRange(arm.eulerAngles.z, 44.9f, 46.1f);
+		Assert.InRange(arm.rotation.eulerAngles.z, 44.9f, 46.1f);
 		Assert.InRange(bucket.localEulerAngles.x, 297.9f, 300.1f);
 		Assert.True(ops.ScoopDown);
 		Host.Touches(Play.Finger(128f, 166f, TouchPhase.Moved, 0), Play.Finger(230.4f, 62f, TouchPhase.Moved, 1), Play.Finger(928f, 80f, TouchPhase.Moved, 2));
 		Play.Frames(10, 0.1f);
-		Assert.Equal(75f, body.eulerAngles.y, 1);
+		Assert.Equal(75f, body.rotation.eulerAngles.y, 1);
 		Assert.Equal(0.966f, body.position.z, 2);
-		Assert.InRange(arm.eulerAngles.z, 34.9f, 36.1f);
+		Assert.InRange(arm.rotation.eulerAngles.z, 34.9f, 36.1f);
 		Assert.InRange(bucket.localEulerAngles.x, 317.9f, 320.1f);
 		Assert.False(ops.ScoopDown || ops.ScoopUp);
 	}

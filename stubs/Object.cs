@@ -95,7 +95,7 @@ namespace UnityEngine {
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 
 		/// <summary>Destroyed at the end of the frame in which t seconds of scaled time have passed.</summary>
-		public static void Destroy(Object obj, float t) { Host.destroys.Add(new KeyValuePair<Object, float>(obj, Time.time + t)); }
+		public static void Destroy(Object obj, float t) { Host.destroys.Add((obj, Time.time + t)); }
 	}
 
 	public sealed class GameObject : Object {
@@ -223,7 +223,7 @@ namespace UnityEngine {
 
 		/// <summary>Calls the named method once t seconds of scaled time have passed.</summary>
 		public void Invoke(string methodName, float time) {
-			Host.invokes.Add(new KeyValuePair<MonoBehaviour, KeyValuePair<string, float>>(this, new KeyValuePair<string, float>(methodName, Time.time + time)));
+			Host.invokes.Add((this, methodName, Time.time + time));
 		}
 
 		public static void print(object message) { Debug.Log(message); }

@@ -21,7 +21,7 @@ namespace UnityEngine {
 	public class Rigidbody : Component {
 		public RigidbodyConstraints constraints;
 		public Vector3 centerOfMass;
-		public Vector3 velocity;
+		public Vector3 velocity { get; set; }
 		public bool isKinematic;
 		public float mass = 1f;
 

@@ -116,5 +116,11 @@ public class TruckLevelTests {
 		Assert.Equal(tipped, truck.transform.localRotation);
 		Host.Frame();
 		Assert.Equal(Quaternion.identity, truck.transform.localRotation);
+		// R alone, with no finger on the screen, rights a car whose up is about (0.8, -0.6, 0).
+		truck.transform.localRotation = Quaternion.Euler(0, 0, 233.13f);
+		Host.Touches();
+		Host.KeyDown(KeyCode.R);
+		Host.Frame();
+		Assert.Equal(Quaternion.identity, truck.transform.localRotation);
 	}
 }

@@ -28,6 +28,7 @@ public class ressetcar : MonoBehaviour {
 				reset=resetN;
 			}
 		}
+		if (Input.GetKeyDown (KeyCode.R)) car.transform.localRotation = Quaternion.identity;
 	}
 	void OnGUI () {
 		GUI.DrawTexture (reset, resetT);

@@ -50,6 +50,8 @@ namespace UnityEngine {
 
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 
+		public Vector3 normalized { get { Vector3 v = this; v.Normalize(); return v; } }
+
 		public void Normalize() {
 			float m = magnitude;
 			this = m > 1e-5f ? this * (1f / m) : zero;

@@ -226,6 +226,10 @@ namespace UnityEngine {
 			Host.invokes.Add((this, methodName, Time.time + time));
 		}
 
+		public void CancelInvoke(string methodName) {
+			Host.invokes.RemoveAll(call => call.behaviour == this && call.method == methodName);
+		}
+
 		public static void print(object message) { Debug.Log(message); }
 
 		internal override void Copied() {

@@ -58,7 +58,9 @@ public class CarLevelTests {
 		Key(KeyCode.Return);
 		Assert.True(car.carON && bachate.started);
 		Assert.Contains(Resources.Load("Sounds/EngineStart11", typeof(AudioClip)), car.transform.FindChild("CarAudio").audio.played);
-		Play.Frames(100);
+		Host.Frame();
+		Assert.True(car.rearSmoke.emit);
+		Play.Frames(99);
 		Assert.Contains(Resources.Load("Sounds/Engine", typeof(AudioClip)), car.audio.played);
 		Assert.Equal(7.98f, car.GoalTimer, 2);
 		Assert.StartsWith("00:07:9", Host.drawn.Find(d => d.style == car.timerStyle).text);
@@ -75,6 +77,10 @@ public class CarLevelTests {
 		Host.Frame();
 		Assert.Equal(0f, car.FL.brakeTorque);
 		Assert.False(((Behaviour)car.halo2.GetComponent("Halo")).enabled);
+		Host.Touches(Play.Finger(360, 660, TouchPhase.Ended));
+		Host.MouseUp(new Vector3(360, 660, 0));
+		Host.Frame();
+		Assert.False(car.carON);
 	}
 
 	[Fact]
@@ -90,10 +96,8 @@ public class CarLevelTests {
 		Assert.Equal(0.45f * 720, Host.drawn.Find(d => d.texture == Resources.Load("GearHandleTex", typeof(Texture2D))).rect.y, 2);
 		Host.MouseDown(new Vector3(1200, 300, 0));
 		Host.Frame();
-		Host.MouseUp(new Vector3(1200, 300, 0));
-		Host.Frame();
 		Assert.Equal(-8f, car.FR.motorTorque);
-		Play.Frames(40);
+		Play.Frames(70);
 		Assert.Equal(8f, car.FR.motorTorque);
 	}
 

@@ -24,7 +24,6 @@ public class GarageTests {
 		s.TapSound = new AudioClip();
 		s.green = new Texture2D(1, 1);
 		s.skin = skin = Play.Skin(11);
-		s.Cars = 1;
 		go.SetActive(true);
 		return s;
 	}
@@ -63,7 +62,11 @@ public class GarageTests {
 		Host.MouseDown(new Vector3(50, 50, 0));
 		Play.Frames(2);
 		Assert.Equal(2, PlayerPrefs.GetInt("Vehicle"));
-		Assert.Equal(5, source.played.Count);
+		Host.Touches(Play.Finger(250, 50, TouchPhase.Began));
+		Host.MouseDown(new Vector3(250, 50, 0));
+		Host.Frame();
+		Assert.Equal(3, PlayerPrefs.GetInt("Vehicle"));
+		Assert.Equal(6, source.played.Count);
 	}
 
 	[Fact]

@@ -86,12 +86,14 @@ public class SmallScriptTests {
 	}
 
 	[Fact]
-	public void OffFreezesTheBodyForAThirdOfASecond() {
+	public void UpdateBringsTheSpeedToOneAndOffFreezesTheBodyForAThirdOfASecond() {
 		Host.Reset();
 		GameObject go = new GameObject("Car");
 		Rigidbody body = go.AddComponent<Rigidbody>();
 		velocityMinimizer v = go.AddComponent<velocityMinimizer>();
+		body.velocity = new Vector3(0, 0, 6);
 		Host.Frame();
+		Assert.Equal(Vector3.forward, body.velocity);
 		v.Invoke("off", 0f);
 		Host.Frame();
 		Assert.True(body.isKinematic);

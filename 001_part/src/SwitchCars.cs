@@ -14,9 +14,9 @@ public class SwitchCars : MonoBehaviour
 	public GameObject Coupe,Pouche,Audi,OldCar;
 	/// <summary>
 	/// Wraps within 0..3 in both directions. Index 0 and index 3 are the only cars that can be
-	/// locked.
+	/// locked, so the garage opens on 1.
 	/// </summary>
-	public int Cars = 4;
+	public int Cars = 1;
 	public GUITexture NextBtn;
 	public GUITexture PreviousBtn;
 	public AudioClip TapSound;
@@ -161,8 +161,8 @@ public class SwitchCars : MonoBehaviour
 		}
 		
 		
-		// Mouse and touch input are handled separately. Next lowers the index and Previous raises
-		// it.
+		// Mouse and touch input are handled separately; a touch that the device also sends as a
+		// mouse press steps once, by the mouse. Next lowers the index and Previous raises it.
 		if(NextBtn.HitTest(Input.mousePosition) && Input.GetMouseButtonDown(0))
 		{
 			NextBtn.guiTexture.texture=NextHover;
@@ -190,10 +190,14 @@ public class SwitchCars : MonoBehaviour
 				Cars = 0;
 			}
 		}
+		else if(PreviousBtn.HitTest(Input.mousePosition) && Input.GetMouseButtonUp(0))
+		{
+			PreviousBtn.guiTexture.texture = PreviousNormal;
+		}
 
 		foreach (Touch touch in Input.touches) 
 		{
-			if(touch.phase ==TouchPhase.Began && NextBtn.HitTest(touch.position))
+			if(touch.phase ==TouchPhase.Began && !Input.GetMouseButtonDown(0) && NextBtn.HitTest(touch.position))
 			{
 				NextBtn.guiTexture.texture=NextHover;
 				audio.PlayOneShot(TapSound, 1f);
@@ -208,7 +212,7 @@ public class SwitchCars : MonoBehaviour
 				NextBtn.guiTexture.texture=NextNormal;
 				
 			}
-			if(touch.phase ==TouchPhase.Began && PreviousBtn.HitTest(touch.position))
+			if(touch.phase ==TouchPhase.Began && !Input.GetMouseButtonDown(0) && PreviousBtn.HitTest(touch.position))
 			{
 				PreviousBtn.guiTexture.texture = PreviousTexture;
 				audio.PlayOneShot(TapSound, 1f);

@@ -374,7 +374,7 @@ public class bachate : MonoBehaviour
 			truckHealthTexColor=new Color(1.0f,truckHealthVal,truckHealthVal,0.5f);
 		}
 		
-		if(CurrentSpeed<=TopSpeed && CurrentSpeed >=-10 && !rearSmoke.emit && carON){
+		if(CurrentSpeed<=TopSpeed && CurrentSpeed >=-10 && carON){
 			rearSmoke.emit=true;
 			
 		}
@@ -455,7 +455,7 @@ public class bachate : MonoBehaviour
 			steerAngle=Input.GetAxis("Horizontal")*Time.deltaTime*500.0f;
 			steerAngle=Input.GetAxis("Horizontal")*Time.deltaTime*500.0f;
 		}
-		if (Input.GetKeyDown(KeyCode.R) || (Input.GetMouseButton (0) && gearT.HitTest (Input.mousePosition)) )
+		if (Input.GetKeyDown(KeyCode.R) || (Input.GetMouseButtonDown (0) && gearT.HitTest (Input.mousePosition)) )
 		{
 			if(!DisableButtons){
 				// A gear change starts only when the lever rests at either end.
@@ -602,6 +602,7 @@ public class bachate : MonoBehaviour
 				Invoke("PlayMyAudio",startUpFX.length-1.0f);
 			}
 			else{
+				CancelInvoke("PlayMyAudio");
 				audio.Stop();
 			}
 			carON=!carON;
@@ -701,7 +702,7 @@ public class bachate : MonoBehaviour
 						}
 						else if (CurrentSpeed>= ReverseTopSpeed && reverse) {
 							FL.motorTorque = -450f*Time.fixedDeltaTime;
-							FR.motorTorque = -500f*Time.fixedDeltaTime;
+							FR.motorTorque = -450f*Time.fixedDeltaTime;
 							RL.motorTorque = -450f*Time.fixedDeltaTime;
 							RR.motorTorque = -450f*Time.fixedDeltaTime;
 							FL.brakeTorque = 0;
@@ -790,12 +791,13 @@ public class bachate : MonoBehaviour
 					GameObject.Find("Horn").GetComponent<AudioSource>().Play();
 				}
 				//CarON
-				if(touch.phase == TouchPhase.Ended && (carON_T.HitTest(touch.position) || carOFF_T.HitTest(touch.position))||Input.GetKeyDown(KeyCode.Return)){
+				if(touch.phase == TouchPhase.Ended && !Input.GetMouseButtonUp(0) && (carON_T.HitTest(touch.position) || carOFF_T.HitTest(touch.position))||Input.GetKeyDown(KeyCode.Return)){
 					if(!carON){
 						PlaySound(startUpFX);
 						Invoke("PlayMyAudio",startUpFX.length-1.0f);
 					}
 					else{
+						CancelInvoke("PlayMyAudio");
 						audio.Stop();
 					}
 					carON=!carON;

@@ -64,7 +64,7 @@ public class ExcavatorTests {
 		Assert.True(ops.enabled && !driving.enabled);
 		Assert.Equal(6, Host.drawn.FindAll(d => d.kind == "DrawTexture" && d.texture).Count);
 		control.DrivingMode();
-		Assert.True(driving.enabled);
+		Assert.True(driving.enabled && !ops.enabled);
 		Assert.Equal(RigidbodyConstraints.None, go.rigidbody.constraints);
 	}
 

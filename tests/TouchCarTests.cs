@@ -60,6 +60,8 @@ public class TouchCarTests {
 		Assert.InRange(wheels[0].motorTorque, -1f, -0.1f);
 		Play.Frames(200);
 		AllTorques(-50);
+		Touch(640, 360, TouchPhase.Ended);
+		AllTorques(0);
 	}
 
 	[Fact]
@@ -93,7 +95,11 @@ public class TouchCarTests {
 		Host.Frame();
 		Assert.Equal(1f, Time.timeScale);
 		Assert.DoesNotContain(Host.drawn, d => d.kind == "Button");
-		Touch(1187, 97, TouchPhase.Ended);
+		Host.KeyDown(KeyCode.Escape);
+		Host.Frame();
+		Host.KeyUp(KeyCode.Escape);
+		Host.Frame();
+		Assert.Null(Host.levelAsked);
 		Play.Click(skin.customStyles[17]);
 		Assert.Equal(1, Host.levelAsked);
 	}

@@ -224,7 +224,9 @@ public class CanControlScript : MonoBehaviour {
 	void  Update (){
 
 
-		if(Input.GetKeyDown(KeyCode.Escape))
+		// Pausing on release keeps the same press from reaching the pause menu's Escape, which
+		// returns to the menu.
+		if(Input.GetKeyUp(KeyCode.Escape))
 		{
 			GamePause = true;
 		}
@@ -428,11 +430,11 @@ public class CanControlScript : MonoBehaviour {
 				}
 			}
 
-			if (t.phase == TouchPhase.Ended) { 
-				if (accRect.Contains (touc) && accFID == t.fingerId) {                     
+			if (t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled) { 
+				if (accFID == t.fingerId) {                     
 					accFID = -1;
 				}
-				if (reverseRect.Contains (touc) && reverseFID == t.fingerId) {                     
+				if (reverseFID == t.fingerId) {                     
 					reverseFID = -1;
 				}
 			}
@@ -552,7 +554,7 @@ public class CanControlScript : MonoBehaviour {
 
 			//Resume
 			if (GUI.Button (new Rect (Screen.width * 0.37f, Screen.height * 0.34f, Screen.width * 0.28f, Screen.height * 0.10f), "", menu_skin.customStyles[15])) {
-				AudioListener.volume =1;
+				AudioListener.volume = PlayerPrefs.GetString ("Sound") == "FALSE" ? 0 : 1;
 				Time.timeScale = 1;
 				GamePause = false;
 			}

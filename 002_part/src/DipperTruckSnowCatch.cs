@@ -42,10 +42,12 @@ public class DipperTruckSnowCatch : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Any collider leaving clears the flag, whatever its tag.
+	/// Only a Snow object leaving clears the flag, as only one entering sets it.
 	/// </summary>
 	void OnTriggerExit(Collider other) {
-		bucketInRange = false;
+		if(other.gameObject.tag == "Snow"){
+			bucketInRange = false;
+		}
     }
 	
 	void OnTriggerEnter (Collider other) {

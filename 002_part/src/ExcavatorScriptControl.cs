@@ -25,11 +25,13 @@ public class ExcavatorScriptControl : MonoBehaviour {
 	public void SwitchToExcavator(){
 		DrivingControls.enabled = false;
 		ExcavatorControls.enabled = true;
+		gameObject.rigidbody.constraints = RigidbodyConstraints.FreezeRotation | RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezePositionY;
 	}
 	
 	public void DrivingMode(){
 		// Lifts every constraint so the machine can move.
 		gameObject.rigidbody.constraints = RigidbodyConstraints.None;
+		ExcavatorControls.enabled = false;
 		DrivingControls.enabled = true;
 	}
 	

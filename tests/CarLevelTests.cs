@@ -39,13 +39,6 @@ public class CarLevelTests {
 		return car;
 	}
 
-	static void Key(KeyCode key) {
-		Host.KeyDown(key);
-		Host.Frame();
-		Host.KeyUp(key);
-		Host.Frame();
-	}
-
 	[Fact]
 	public void ReturnStartsTheEngineAndTimerThenWDrivesAndSpaceBrakes() {
 		bachate car = Car(10f);
@@ -55,7 +48,7 @@ public class CarLevelTests {
 		Host.Frame();
 		Assert.Equal(0f, car.FL.motorTorque);
 		Host.KeyUp(KeyCode.W);
-		Key(KeyCode.Return);
+		Play.Key(KeyCode.Return);
 		Assert.True(car.carON && bachate.started);
 		Assert.Contains(Resources.Load("Sounds/EngineStart11", typeof(AudioClip)), car.transform.FindChild("CarAudio").audio.played);
 		Host.Frame();
@@ -86,8 +79,8 @@ public class CarLevelTests {
 	[Fact]
 	public void RKeyAndGearButtonMoveTheLeverOverFramesAndSwapTheDriveDirection() {
 		bachate car = Car(100f);
-		Key(KeyCode.Return);
-		Key(KeyCode.R);
+		Play.Key(KeyCode.Return);
+		Play.Key(KeyCode.R);
 		Host.KeyDown(KeyCode.W);
 		Host.Frame();
 		Assert.Equal(8f, car.FL.motorTorque);
@@ -104,8 +97,8 @@ public class CarLevelTests {
 	[Fact]
 	public void EscapePausesUntilResumeAndTheTimeOutMenuRestartsTheScene() {
 		bachate car = Car(1f, 6, "Level_2");
-		Key(KeyCode.Return);
-		Key(KeyCode.Escape);
+		Play.Key(KeyCode.Return);
+		Play.Key(KeyCode.Escape);
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Null(GameObject.Find("Acc"));
 		float left = car.GoalTimer;

@@ -62,10 +62,7 @@ public class MenuNewTests {
 		Assert.False(music.activeSelf);
 		Assert.Equal("FALSE", PlayerPrefs.GetString("Sound"));
 		Play.Click(st[6]);
-		Host.KeyDown(KeyCode.Escape);
-		Host.Frame();
-		Host.KeyUp(KeyCode.Escape);
-		Host.Frame();
+		Play.Key(KeyCode.Escape);
 		Assert.True(Drew(7) && !Drew(0));
 		Play.Click(st[8]);
 		Host.Frame();

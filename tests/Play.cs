@@ -23,6 +23,14 @@ static class Play {
 		return go;
 	}
 
+	/// <summary>Presses and releases a key, a frame each.</summary>
+	public static void Key(KeyCode key) {
+		Host.KeyDown(key);
+		Host.Frame();
+		Host.KeyUp(key);
+		Host.Frame();
+	}
+
 	public static void Frames(int count, float seconds = 0.02f) {
 		for (int i = 0; i < count; i++) {
 			Host.Frame(seconds);

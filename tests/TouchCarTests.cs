@@ -95,10 +95,7 @@ public class TouchCarTests {
 		Host.Frame();
 		Assert.Equal(1f, Time.timeScale);
 		Assert.DoesNotContain(Host.drawn, d => d.kind == "Button");
-		Host.KeyDown(KeyCode.Escape);
-		Host.Frame();
-		Host.KeyUp(KeyCode.Escape);
-		Host.Frame();
+		Play.Key(KeyCode.Escape);
 		Assert.Null(Host.levelAsked);
 		Play.Click(skin.customStyles[17]);
 		Assert.Equal(1, Host.levelAsked);

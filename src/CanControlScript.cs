@@ -271,9 +271,9 @@ public class CanControlScript : MonoBehaviour {
 		foreach (Touch t in Input.touches) {
 			// Touch positions count y from the bottom while GUI rects count from the top, so y is
 			// flipped before any Contains test.
-			Vector2 touc = new Vector2 (t.position.x, Screen.height - t.position.y);
+			Vector2 fixedTouchPos = new Vector2 (t.position.x, Screen.height - t.position.y);
 
-			if (reset.Contains (touc) && t.phase == TouchPhase.Ended) {
+			if (reset.Contains (fixedTouchPos) && t.phase == TouchPhase.Ended) {
 				reset = resetP;
 				car.transform.localRotation = Quaternion.identity;
 			} else {
@@ -281,7 +281,7 @@ public class CanControlScript : MonoBehaviour {
 			}
 
 			//camera
-			if (camRect.Contains (touc) && t.phase == TouchPhase.Ended) {
+			if (camRect.Contains (fixedTouchPos) && t.phase == TouchPhase.Ended) {
 				campos++;
 				camRect = camRectP;
 				// campos switches between 0 and 1. The same offset is added on the first press and
@@ -300,7 +300,7 @@ public class CanControlScript : MonoBehaviour {
 			}
 
 			//pause
-			if (pauseRect.Contains (touc) && t.phase == TouchPhase.Ended) {
+			if (pauseRect.Contains (fixedTouchPos) && t.phase == TouchPhase.Ended) {
 				pauseRect = pauseRectP;
 				GamePause = true;
 				PlayerPrefs.SetInt ("Pause", 1);
@@ -310,7 +310,7 @@ public class CanControlScript : MonoBehaviour {
 
 
 			//For acc
-			if (accRect.Contains (touc) && reverseFID == -1) {             
+			if (accRect.Contains (fixedTouchPos) && reverseFID == -1) {             
 				accFID = t.fingerId;
 				accRect = accRectP;
 				reverseRect = reverseRectN;
@@ -319,12 +319,12 @@ public class CanControlScript : MonoBehaviour {
 					// Torque grows in proportion to the speed still missing. With speedMax 100,
 					// speed 40 and a 0.02 s frame, each wheel gains 60 * 0.02 * 0.2 = 0.24 per
 					// frame.
-					float val = speedMax - currentSpeed;
+					float missingSpeed = speedMax - currentSpeed;
 
-					FL.motorTorque += val * Time.deltaTime * 0.2f;
-					FR.motorTorque += val * Time.deltaTime * 0.2f;
-					RL.motorTorque += val * Time.deltaTime * 0.2f;
-					RR.motorTorque += val * Time.deltaTime * 0.2f;
+					FL.motorTorque += missingSpeed * Time.deltaTime * 0.2f;
+					FR.motorTorque += missingSpeed * Time.deltaTime * 0.2f;
+					RL.motorTorque += missingSpeed * Time.deltaTime * 0.2f;
+					RR.motorTorque += missingSpeed * Time.deltaTime * 0.2f;
 
 					if (currentSpeed < 0) {
 						FL.brakeTorque += Time.deltaTime * 20;
@@ -359,23 +359,23 @@ public class CanControlScript : MonoBehaviour {
 				}
 			}
 			//for break
-			else if (reverseRect.Contains (touc) && accFID == -1) {             
+			else if (reverseRect.Contains (fixedTouchPos) && accFID == -1) {             
 				reverseFID = t.fingerId;
 				reverseRect = reverseRectP;
 				accRect = accRectN;
 
 				if (currentSpeed > reverseSpeedMax) {
-					float val1 = Mathf.Abs (reverseSpeedMax - currentSpeed); 
+					float missingReverseSpeed = Mathf.Abs (reverseSpeedMax - currentSpeed); 
 
 					if (currentSpeed < 10) {
 						FL.brakeTorque = 0;
 						FR.brakeTorque = 0;
 						RL.brakeTorque = 0;
 						RR.brakeTorque = 0; 
-						FL.motorTorque -= val1 * Time.deltaTime;
-						FR.motorTorque -= val1 * Time.deltaTime;
-						RL.motorTorque -= val1 * Time.deltaTime;
-						RR.motorTorque -= val1 * Time.deltaTime;
+						FL.motorTorque -= missingReverseSpeed * Time.deltaTime;
+						FR.motorTorque -= missingReverseSpeed * Time.deltaTime;
+						RL.motorTorque -= missingReverseSpeed * Time.deltaTime;
+						RR.motorTorque -= missingReverseSpeed * Time.deltaTime;
 
 					} else {
 						FL.motorTorque = 0;
@@ -414,18 +414,18 @@ public class CanControlScript : MonoBehaviour {
 			// A pedal finger that slides or rests outside its pedal rect is released, so the pedal
 			// lets go without waiting for the touch to end.
 			if (t.phase == TouchPhase.Moved) {             
-				if (!accRect.Contains (touc) && accFID == t.fingerId) {
+				if (!accRect.Contains (fixedTouchPos) && accFID == t.fingerId) {
 					accFID = -1;
 				}
-				if (!reverseRect.Contains (touc) && reverseFID == t.fingerId) {
+				if (!reverseRect.Contains (fixedTouchPos) && reverseFID == t.fingerId) {
 					reverseFID = -1;
 				}
 			}
 			if (t.phase == TouchPhase.Stationary) {             
-				if (!accRect.Contains (touc) && accFID == t.fingerId) {
+				if (!accRect.Contains (fixedTouchPos) && accFID == t.fingerId) {
 					accFID = -1;
 				}
-				if (!reverseRect.Contains (touc) && reverseFID == t.fingerId) {
+				if (!reverseRect.Contains (fixedTouchPos) && reverseFID == t.fingerId) {
 					reverseFID = -1;
 				}
 			}
@@ -472,23 +472,23 @@ public class CanControlScript : MonoBehaviour {
 			}
 			// Vector2.Angle is unsigned (0 to 180), so the side of the centre the finger is on
 			// decides whether the change turns the wheel left or right.
-			float val = Vector2.Angle(Vector2.up,touchPos-SteerWheelCenter);
+			float currentAngle = Vector2.Angle(Vector2.up,touchPos-SteerWheelCenter);
 
 			// Within 20 pixels of the centre a small finger move swings the angle wildly, so such
 			// positions add no rotation.
 			if(Vector2.Distance(touchPos,SteerWheelCenter)>20)
 			{
 				if(touchPos.x > SteerWheelCenter.x)
-					SteerWheelAngle += (val - SteerWheelTempAngle);
+					SteerWheelAngle += (currentAngle - SteerWheelTempAngle);
 				else
-					SteerWheelAngle -= (val - SteerWheelTempAngle);
+					SteerWheelAngle -= (currentAngle - SteerWheelTempAngle);
 			}
 			if(SteerWheelAngle > SteerMaxAngle)
 				SteerWheelAngle = SteerMaxAngle;
 			else if(SteerWheelAngle < -SteerMaxAngle)
 				SteerWheelAngle = -SteerMaxAngle;
 			// Stored so that next frame adds only the change since this one.
-			SteerWheelTempAngle = val;
+			SteerWheelTempAngle = currentAngle;
 		}
 		else
 		{
@@ -512,17 +512,17 @@ public class CanControlScript : MonoBehaviour {
 				// The wheel springs back at WheelBackSpeed degrees per second, 600 as set in
 				// Start. It snaps to 0 once one step would pass centre, so it never swings the
 				// other way.
-				float val = WheelBackSpeed * Time.deltaTime;
-				if(Mathf.Abs(val) > Mathf.Abs(SteerWheelAngle))
+				float wheelBackAngle = WheelBackSpeed * Time.deltaTime;
+				if(Mathf.Abs(wheelBackAngle) > Mathf.Abs(SteerWheelAngle))
 				{
 					SteerWheelAngle = 0;
 				}
 				else
 				{
 					if(SteerWheelAngle > 0)
-						SteerWheelAngle -= val;
+						SteerWheelAngle -= wheelBackAngle;
 					else
-						SteerWheelAngle += val;
+						SteerWheelAngle += wheelBackAngle;
 				}
 			}
 		}

@@ -882,33 +882,33 @@ public class CarControlScript : MonoBehaviour
     /// </summary>
     String Grade()
     {
-        String val = String.Empty;
+        String grade = String.Empty;
 
         if(marks >= 90)
         {
-            val = "A1";
+            grade = "A1";
         }
         else if(marks >= 80 && marks < 90)
         {
-            val = "A";
+            grade = "A";
         }
         else if (marks >= 70 && marks < 80)
         {
-            val = "B";
+            grade = "B";
         }
         else if (marks >= 60 && marks < 70)
         {
-            val = "C";
+            grade = "C";
         }
         else if (marks >= 50 && marks < 60)
         {
-            val = "D";
+            grade = "D";
         }
         else if (marks < 50)
         {
-            val = "F";
+            grade = "F";
         }
 
-        return val;
+        return grade;
     }
 }

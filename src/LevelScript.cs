@@ -16,7 +16,7 @@ public class LevelScript : MonoBehaviour {
 	private bool blackout;
 	private bool done;
 	private bool screenIsBlack;
-	private float val;
+	private float alpha;
 	public Transform[] dummyTruckPosition = new Transform[6];
 	public Transform[] truckPosition = new Transform[3];
 	public Transform[] truckPoint = new Transform[3];
@@ -30,7 +30,7 @@ public class LevelScript : MonoBehaviour {
 		blackout = false;
 		done = false;
 		screenIsBlack = false;
-		val = 0f;
+		alpha = 0f;
 		levelCTRL.ChangeState();
 	}
 
@@ -103,11 +103,11 @@ public class LevelScript : MonoBehaviour {
 
 	void Update() {
 		if (blackout) {
-			// Lerping toward 1.2 rather than 1 lets val actually reach 1 and end the fade instead
+			// Lerping toward 1.2 rather than 1 lets alpha actually reach 1 and end the fade instead
 			// of only closing in on it.
-			val = Mathf.Lerp(val, 1.2f, Time.deltaTime);
-			if (val >= 1f) {
-				val = 1f;
+			alpha = Mathf.Lerp(alpha, 1.2f, Time.deltaTime);
+			if (alpha >= 1f) {
+				alpha = 1f;
 				screenIsBlack = true;
 			}
 		}
@@ -277,9 +277,9 @@ public class LevelScript : MonoBehaviour {
 	}
 
 	void OnGUI() {
-		// Drawn only while not paused; val is the overlay alpha, from 0 to 1.
+		// Drawn only while not paused, with alpha running from 0 to 1.
 		if (blackout && !Pause.p) {
-			GUI.color = new Color(1f, 1f, 1f, val);
+			GUI.color = new Color(1f, 1f, 1f, alpha);
 			GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), blackT);
 		}
 	}

@@ -9,7 +9,7 @@ public class TapToContinue : MonoBehaviour
 	public Texture2D tapBG;
 	public GUIStyle style;
 	public AudioClip click;
-	float val;
+	float alpha;
 	bool positive;
 
 	void Start()
@@ -29,7 +29,7 @@ public class TapToContinue : MonoBehaviour
 			AudioListener.volume=1;
 		}
 		
-		val=1f;
+		alpha=1f;
 		positive=false;
 		style.fontSize=Screen.width * 75 / 1000;
 	}
@@ -41,23 +41,23 @@ public class TapToContinue : MonoBehaviour
 			audio.PlayOneShot(click);
 			Application.LoadLevel(1);
 		}
-		// Lerping toward 1.2 and -0.2 lets val actually cross 1 and 0 instead of only nearing
+		// Lerping toward 1.2 and -0.2 lets alpha actually cross 1 and 0 instead of only nearing
 		// them. The direction flips at each crossing.
 		if(positive)
 		{
-			val=Mathf.Lerp(val,1.2f,0.02f);
-			if(val>=1)
+			alpha=Mathf.Lerp(alpha,1.2f,0.02f);
+			if(alpha>=1)
 			{positive=false;}
 		}
 		else{
-			val=Mathf.Lerp(val,-0.2f,0.02f);
-			if(val<=0)
+			alpha=Mathf.Lerp(alpha,-0.2f,0.02f);
+			if(alpha<=0)
 			{positive=true;}
 		}
 	}
 	void OnGUI(){
 		GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), tapBG);
-		GUI.color=new Color(1.0f, 1.0f, 1.0f, val);
+		GUI.color=new Color(1.0f, 1.0f, 1.0f, alpha);
 		GUI.Label(new Rect(Screen.width * 0.325f, Screen.height * 0.7f, Screen.width * 0.6f, Screen.height * 0.3f), "TAP TO CONTINUE",style);
 	}
 }

@@ -1062,11 +1062,11 @@ public class bachate : MonoBehaviour
 		
 				if (!GameOver && !GamePaused && !LevelCompleted && started) {
 			// The matrix is restored so the rotation applies only to the wheel texture.
-			Matrix4x4 temp=GUI.matrix;
+			Matrix4x4 matrixBackup=GUI.matrix;
 			GUIUtility.RotateAroundPivot(SteerWheelAngle,SteerWheelRect.center+steeringWheelPivotPos);
 			GUI.DrawTexture(SteerWheelRect,steeringWheelTexture);
 			horn_button.enabled=true;
-			GUI.matrix=temp;
+			GUI.matrix=matrixBackup;
 				
 				}
 }

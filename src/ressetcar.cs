@@ -20,8 +20,8 @@ public class ressetcar : MonoBehaviour {
 		{
 			// Touch y counts from the bottom and GUI Rect y from the top, so y=100 on a 1080-high
 			// screen becomes 980.
-			Vector2 newT = new Vector2(t.position.x, Screen.height - t.position.y);
-			if(reset.Contains(newT) && t.phase == TouchPhase.Stationary || Input.GetKeyDown (KeyCode.R)){
+			Vector2 fixedTouchPos = new Vector2(t.position.x, Screen.height - t.position.y);
+			if(reset.Contains(fixedTouchPos) && t.phase == TouchPhase.Stationary || Input.GetKeyDown (KeyCode.R)){
 				car.transform.localRotation = Quaternion.identity;
 				reset=resetP;
 			}else {

@@ -127,7 +127,7 @@ public class CanControlScript : MonoBehaviour {
 
 
 		//Set Speed fonts
-		speedStyle.fontSize = ((Screen.width * 50/1000));
+		speedStyle.fontSize = Screen.width * 50/1000;
 
 		marks = 0;
 
@@ -265,8 +265,6 @@ public class CanControlScript : MonoBehaviour {
 		// 25 degrees steering that adds 43.75 degrees, and the Z spin from above is kept.
 		FR_Transform.localEulerAngles = new Vector3(FR_Transform.localEulerAngles.x,initialWheelSteerAngleFR + steerAngle * 1.75f, FR_Transform.localEulerAngles.z);
 		FL_Transform.localEulerAngles = new Vector3(FL_Transform.localEulerAngles.x,initialWheelSteerAngleFL + steerAngle * 1.75f, FL_Transform.localEulerAngles.z);
-
-		Vector2 point = new Vector2(Input.mousePosition.x, Screen.height-Input.mousePosition.y);
 
 		foreach (Touch t in Input.touches) {
 			// Touch positions count y from the bottom while GUI rects count from the top, so y is

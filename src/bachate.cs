@@ -453,7 +453,6 @@ public class bachate : MonoBehaviour
 			// With no touches the keyboard axis replaces the wheel angle. It is scaled by frame
 			// time, so full input at 60 fps gives about 1·0.0167·500 ≈ 8.3 degrees.
 			steerAngle=Input.GetAxis("Horizontal")*Time.deltaTime*500.0f;
-			steerAngle=Input.GetAxis("Horizontal")*Time.deltaTime*500.0f;
 		}
 		if (Input.GetKeyDown(KeyCode.R) || (Input.GetMouseButtonDown (0) && gearT.HitTest (Input.mousePosition)) )
 		{
